@@ -116,7 +116,7 @@ namespace Quavilor.Settings.CBMsg
         {
             // Joins only a thread still running. A finished thread is not joined, so Back does not
             // wait on it.
-            if (m_tListUpdate.ThreadState == ThreadState.Running)
+            if (m_tListUpdate.ThreadState == System.Threading.ThreadState.Running)
             {
                 m_tListUpdate.Join();
             }

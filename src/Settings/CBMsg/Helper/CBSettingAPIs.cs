@@ -25,26 +25,26 @@ namespace Quavilor.Settings.CBMsg.Helper
         public const uint INVALID_CHANNELID = 1000;
         public const string FILE_NAME = "CBChannel.xml";
 
-        public uint[] LANG_LIST = { Win32.CBCONFIG_LANGUAGE_ENGLISH,
-                                Win32.CBCONFIG_LANGUAGE_FRENCH,
-                                Win32.CBCONFIG_LANGUAGE_ITALIAN,
-                                Win32.CBCONFIG_LANGUAGE_GERMAN,
-                                Win32.CBCONFIG_LANGUAGE_SPANISH,
-                                Win32.CBCONFIG_LANGUAGE_CZECH,
-                                Win32.CBCONFIG_LANGUAGE_DANISH,
-                                Win32.CBCONFIG_LANGUAGE_DUTCH,
-                                Win32.CBCONFIG_LANGUAGE_FINNISH,
-                                Win32.CBCONFIG_LANGUAGE_GREEK,
-                                Win32.CBCONFIG_LANGUAGE_HUNGARIAN,
-                                Win32.CBCONFIG_LANGUAGE_NORWEGIAN,
-                                Win32.CBCONFIG_LANGUAGE_POLISH,
-                                Win32.CBCONFIG_LANGUAGE_PORTUGUESE,
-                                Win32.CBCONFIG_LANGUAGE_RUSSIAN,
-                                Win32.CBCONFIG_LANGUAGE_SWEDISH,
-                                Win32.CBCONFIG_LANGUAGE_TURKISH,
-                                Win32.CBCONFIG_LANGUAGE_HEBREW,
-                                Win32.CBCONFIG_LANGUAGE_ARABIC,
-                                Win32.CBCONFIG_LANGUAGE_ICELANDIC};
+        public uint[] LANG_LIST = { RilCBMsgConfig.RIL_DCSLANG_ENGLISH,
+                                RilCBMsgConfig.RIL_DCSLANG_FRENCH,
+                                RilCBMsgConfig.RIL_DCSLANG_ITALIAN,
+                                RilCBMsgConfig.RIL_DCSLANG_GERMAN,
+                                RilCBMsgConfig.RIL_DCSLANG_SPANISH,
+                                RilCBMsgConfig.RIL_DCSLANG_CZECH,
+                                RilCBMsgConfig.RIL_DCSLANG_DANISH,
+                                RilCBMsgConfig.RIL_DCSLANG_DUTCH,
+                                RilCBMsgConfig.RIL_DCSLANG_FINNISH,
+                                RilCBMsgConfig.RIL_DCSLANG_GREEK,
+                                RilCBMsgConfig.RIL_DCSLANG_HUNGARIAN,
+                                RilCBMsgConfig.RIL_DCSLANG_NORWEGIAN,
+                                RilCBMsgConfig.RIL_DCSLANG_POLISH,
+                                RilCBMsgConfig.RIL_DCSLANG_PORTUGUESE,
+                                RilCBMsgConfig.RIL_DCSLANG_RUSSIAN,
+                                RilCBMsgConfig.RIL_DCSLANG_SWEDISH,
+                                RilCBMsgConfig.RIL_DCSLANG_TURKISH,
+                                RilCBMsgConfig.RIL_DCSLANG_HEBREW,
+                                RilCBMsgConfig.RIL_DCSLANG_ARABIC,
+                                RilCBMsgConfig.RIL_DCSLANG_ICELANDIC};
         
         private uint m_uLanguages = 0;
         private RilCBMsgConfig m_CBConfig = null;
@@ -106,14 +106,14 @@ namespace Quavilor.Settings.CBMsg.Helper
         {
             IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication();
             // NEED TO CACHE, serializing XML is expensive
-            var serializer = new XmlSerializer(typeof(CBChannel[]));
+            var serializer = new XmlSerializer(typeof(ArrayOfCBChannel));
             StringBuilder dateList = new StringBuilder();
 
             // Create a new file
             if(m_channelList.Count > 0)
             {
-                CBChannel[] ar = new CBChannel[m_channelList.Count];
-                m_channelList.Values.CopyTo(ar,0);
+                ArrayOfCBChannel ar = new ArrayOfCBChannel();
+                ar.Items = m_channelList.Values.Select(c => GetNewArrayOfCBChannelCBChannel(c.Title, c.IsChecked, c.ID)).ToArray();
                 TextWriter textWriter = null;
                 try
                 {
@@ -212,7 +212,7 @@ namespace Quavilor.Settings.CBMsg.Helper
         public void SetConfigAsync()
         {
             if (m_threadSave != null
-                && m_threadSave.ThreadState == ThreadState.Running)
+                && m_threadSave.ThreadState == System.Threading.ThreadState.Running)
             {
                 System.Diagnostics.Debug.WriteLine("SavingThread is Running...join!");
                 System.Console.WriteLine("SavingThread is Running...join!");
@@ -383,68 +383,68 @@ namespace Quavilor.Settings.CBMsg.Helper
             string str = "";
             switch (lang)
             {
-                case Win32.CBCONFIG_LANGUAGE_UNKNOWN:
+                case RilCBMsgConfig.RIL_DCSLANG_UNKNOWN:
 
                     str = Resource.ResourceMultiLang.LANG_UNKNOWN;
                     break;
-                case Win32.CBCONFIG_LANGUAGE_ENGLISH:
+                case RilCBMsgConfig.RIL_DCSLANG_ENGLISH:
                     str = Resource.ResourceMultiLang.LANG_ENGLISH;
                     break;
-                case Win32.CBCONFIG_LANGUAGE_FRENCH:
+                case RilCBMsgConfig.RIL_DCSLANG_FRENCH:
                     str = Resource.ResourceMultiLang.LANG_FRENCH;
                     break;
-                case Win32.CBCONFIG_LANGUAGE_ITALIAN:
+                case RilCBMsgConfig.RIL_DCSLANG_ITALIAN:
                     str = Resource.ResourceMultiLang.LANG_ITALIAN;
                     break;
-                case Win32.CBCONFIG_LANGUAGE_GERMAN:
+                case RilCBMsgConfig.RIL_DCSLANG_GERMAN:
                     str = Resource.ResourceMultiLang.LANG_GERMAN;
                     break;
-                case Win32.CBCONFIG_LANGUAGE_SPANISH:
+                case RilCBMsgConfig.RIL_DCSLANG_SPANISH:
                     str = Resource.ResourceMultiLang.LANG_SPANISH;
                     break;
-                case Win32.CBCONFIG_LANGUAGE_CZECH:
+                case RilCBMsgConfig.RIL_DCSLANG_CZECH:
                     str = Resource.ResourceMultiLang.LANG_CZECH;
                     break;
-                case Win32.CBCONFIG_LANGUAGE_DANISH:
+                case RilCBMsgConfig.RIL_DCSLANG_DANISH:
                     str = Resource.ResourceMultiLang.LANG_DANISH;
                     break;
-                case Win32.CBCONFIG_LANGUAGE_DUTCH:
+                case RilCBMsgConfig.RIL_DCSLANG_DUTCH:
                     str = Resource.ResourceMultiLang.LANG_DUTCH;
                     break;
-                case Win32.CBCONFIG_LANGUAGE_FINNISH:
+                case RilCBMsgConfig.RIL_DCSLANG_FINNISH:
                     str = Resource.ResourceMultiLang.LANG_FINNISH;
                     break;
-                case Win32.CBCONFIG_LANGUAGE_GREEK:
+                case RilCBMsgConfig.RIL_DCSLANG_GREEK:
                     str = Resource.ResourceMultiLang.LANG_GREEK;
                     break;
-                case Win32.CBCONFIG_LANGUAGE_HUNGARIAN:
+                case RilCBMsgConfig.RIL_DCSLANG_HUNGARIAN:
                     str = Resource.ResourceMultiLang.LANG_HUNGARIAN;
                     break;
-                case Win32.CBCONFIG_LANGUAGE_NORWEGIAN:
+                case RilCBMsgConfig.RIL_DCSLANG_NORWEGIAN:
                     str = Resource.ResourceMultiLang.LANG_NORWEGIAN;
                     break;
-                case Win32.CBCONFIG_LANGUAGE_POLISH:
+                case RilCBMsgConfig.RIL_DCSLANG_POLISH:
                     str = Resource.ResourceMultiLang.LANG_POLISH;
                     break;
-                case Win32.CBCONFIG_LANGUAGE_PORTUGUESE:
+                case RilCBMsgConfig.RIL_DCSLANG_PORTUGUESE:
                     str = Resource.ResourceMultiLang.LANG_PORTUGUESE;
                     break;
-                case Win32.CBCONFIG_LANGUAGE_RUSSIAN:
+                case RilCBMsgConfig.RIL_DCSLANG_RUSSIAN:
                     str = Resource.ResourceMultiLang.LANG_RUSSIAN;
                     break;
-                case Win32.CBCONFIG_LANGUAGE_SWEDISH:
+                case RilCBMsgConfig.RIL_DCSLANG_SWEDISH:
                     str = Resource.ResourceMultiLang.LANG_SWEDISH;
                     break;
-                case Win32.CBCONFIG_LANGUAGE_TURKISH:
+                case RilCBMsgConfig.RIL_DCSLANG_TURKISH:
                     str = Resource.ResourceMultiLang.LANG_TURKISH;
                     break;
-                case Win32.CBCONFIG_LANGUAGE_HEBREW:
+                case RilCBMsgConfig.RIL_DCSLANG_HEBREW:
                     str = Resource.ResourceMultiLang.LANG_HEBREW;
                     break;
-                case Win32.CBCONFIG_LANGUAGE_ARABIC:
+                case RilCBMsgConfig.RIL_DCSLANG_ARABIC:
                     str = Resource.ResourceMultiLang.LANG_ARABIC;
                     break;
-                case Win32.CBCONFIG_LANGUAGE_ICELANDIC:
+                case RilCBMsgConfig.RIL_DCSLANG_ICELANDIC:
                     str = Resource.ResourceMultiLang.LANG_ICELANDIC;
                     break;
             }
