@@ -53,6 +53,14 @@ namespace PhoneHost
             PhoneApplicationPage page = (PhoneApplicationPage)frame.Content;
             object named = words.Length > 1 ? page.FindName(words[1]) : null;
             int item;
+            for (FrameworkElement shown = named as FrameworkElement; shown != null; shown = shown.Parent)
+            {
+                if (shown.Visibility == Visibility.Collapsed)
+                {
+                    s_screen.WriteLine(words[1] + " is not shown");
+                    return;
+                }
+            }
             if (words[0] == "back" && words.Length == 1)
             {
                 frame.PressBackKey();
@@ -75,10 +83,16 @@ namespace PhoneHost
             {
                 ((Control)named).Tap();
             }
-            else if (words[0] == "tap" && words.Length == 3 && named is ListBox && int.TryParse(words[2], out item)
-                && item >= 1 && item <= VisualTreeHelper.GetChildrenCount((ListBox)named))
+            else if (words[0] == "tap" && words.Length == 3 && named is ListBox)
             {
-                ((Control)VisualTreeHelper.GetChild((ListBox)named, item - 1)).Tap();
+                if (int.TryParse(words[2], out item) && item >= 1 && item <= VisualTreeHelper.GetChildrenCount((ListBox)named))
+                {
+                    ((Control)VisualTreeHelper.GetChild((ListBox)named, item - 1)).Tap();
+                }
+                else
+                {
+                    s_screen.WriteLine("No item " + words[2] + " in " + words[1]);
+                }
             }
             else if (words[0] == "type" && words.Length == 3 && named is TextBox)
             {
