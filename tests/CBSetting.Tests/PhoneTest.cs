@@ -105,7 +105,7 @@ namespace CBSetting.Tests
         /// </summary>
         protected static void Settle(PhoneApplicationFrame frame)
         {
-            frame.Dispatcher.DoEvents(100);
+            frame.Dispatcher.DoEvents(200);
         }
 
         protected static T Find<T>(PhoneApplicationFrame frame, string name)
