@@ -228,7 +228,6 @@ namespace Microsoft.Phone.Shell
     {
         public bool IsVisible { get; set; }
         public bool IsIndeterminate { get; set; }
-        public string Text { get; set; }
     }
 
     public static class SystemTray
@@ -238,13 +237,6 @@ namespace Microsoft.Phone.Shell
         public static void SetProgressIndicator(DependencyObject element, ProgressIndicator value)
         {
             s_indicators.AddOrUpdate(element, value);
-        }
-
-        public static ProgressIndicator GetProgressIndicator(DependencyObject element)
-        {
-            ProgressIndicator value;
-            s_indicators.TryGetValue(element, out value);
-            return value;
         }
     }
 

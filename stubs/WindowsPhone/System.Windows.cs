@@ -319,11 +319,6 @@ namespace System.Windows.Navigation
             m_frame = frame;
         }
 
-        public bool CanGoBack
-        {
-            get { return m_frame.CanGoBack; }
-        }
-
         public bool Navigate(Uri source)
         {
             return m_frame.Navigate(source);
