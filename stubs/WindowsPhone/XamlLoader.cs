@@ -278,7 +278,7 @@ namespace System.Windows
             {
                 if (last != null)
                 {
-                    value = last.GetValue(last.GetMethod.IsStatic ? null : value);
+                    value = Read(last, value);
                 }
                 last = value == null ? null : value.GetType().GetProperty(part, BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static);
                 if (last == null)
@@ -287,6 +287,11 @@ namespace System.Windows
                 }
             }
             return value;
+        }
+
+        private static object Read(PropertyInfo property, object owner)
+        {
+            return property.GetValue(property.GetMethod.IsStatic ? null : owner);
         }
 
         public void UpdateTarget()
@@ -300,7 +305,7 @@ namespace System.Windows
             m_updating = true;
             try
             {
-                Property.SetValue(Target, XamlLoader.Convert(last == null ? owner : last.GetValue(last.GetMethod.IsStatic ? null : owner), Property.PropertyType));
+                Property.SetValue(Target, XamlLoader.Convert(last == null ? owner : Read(last, owner), Property.PropertyType));
             }
             finally
             {
@@ -310,8 +315,12 @@ namespace System.Windows
 
         public void UpdateSource()
         {
+            if (!TwoWay || m_updating)
+            {
+                return;
+            }
             PropertyInfo last;
-            object owner = TwoWay && !m_updating ? Resolve(out last) : (last = null);
+            object owner = Resolve(out last);
             if (owner != null && last != null)
             {
                 last.SetValue(owner, XamlLoader.Convert(Property.GetValue(Target), last.PropertyType));
