@@ -98,13 +98,17 @@ namespace PhoneHost
             {
                 ((TextBox)named).Type(words[2]);
             }
-            else if (words.Length > 1 && named == null && (words[0] == "tap" || words[0] == "type"))
+            else if (words[0] == "erase" && words.Length == 3 && named is TextBox && int.TryParse(words[2], out item))
+            {
+                ((TextBox)named).Erase(item);
+            }
+            else if (words.Length > 1 && named == null && (words[0] == "tap" || words[0] == "type" || words[0] == "erase"))
             {
                 s_screen.WriteLine("No element named '" + words[1] + "'");
             }
             else
             {
-                s_screen.WriteLine("Unknown command: " + line + "  (tap NAME [N], type NAME TEXT, bar TEXT, back)");
+                s_screen.WriteLine("Unknown command: " + line + "  (tap NAME [N], type NAME TEXT, erase NAME N, bar TEXT, back)");
             }
         }
 

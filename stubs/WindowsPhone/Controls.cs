@@ -237,6 +237,20 @@ namespace System.Windows.Controls
                 Text = m_text.Insert(at, c.ToString());
             }
         }
+
+        /// <summary>
+        /// Stand-in: a user pressing the keyboard's backspace count times, each press removing the
+        /// character before the caret.
+        /// </summary>
+        public void Erase(int count)
+        {
+            for (int i = 0; i < count && IsEnabled && SelectionStart > 0; i++)
+            {
+                int at = SelectionStart - 1;
+                m_selectionStart = at;
+                Text = m_text.Remove(at, 1);
+            }
+        }
     }
 
     /// <summary>

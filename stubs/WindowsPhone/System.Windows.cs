@@ -137,11 +137,17 @@ namespace System.Windows
         public UIElement RootVisual { get; set; }
 
         /// <summary>
+        /// Stand-in: the UI thread, the one that made the app.
+        /// </summary>
+        internal Thread UIThread { get; private set; }
+
+        /// <summary>
         /// Starts with the dark theme's resources, as the phone gives them to every app.
         /// </summary>
         public Application()
         {
             Current = this;
+            UIThread = Thread.CurrentThread;
             Resources = new ResourceDictionary();
             Resources["PhoneBackgroundColor"] = Colors.Black;
             Resources["PhoneForegroundColor"] = Colors.White;
@@ -151,6 +157,19 @@ namespace System.Windows
         public static void LoadComponent(object component, Uri resourceLocator)
         {
             XamlLoader.Load(component, resourceLocator);
+        }
+    }
+
+    /// <summary>
+    /// The running app; its Dispatcher, the UI thread's, may be reached from any thread.
+    /// </summary>
+    public class Deployment : DependencyObject
+    {
+        private static readonly Deployment s_current = new Deployment();
+
+        public static Deployment Current
+        {
+            get { return s_current; }
         }
     }
 
@@ -167,8 +186,15 @@ namespace System.Windows
         /// </summary>
         public static string LastMessage { get; set; }
 
+        /// <summary>
+        /// Throws off the UI thread, as the platform does.
+        /// </summary>
         public static MessageBoxResult Show(string messageBoxText)
         {
+            if (Application.Current != null && Application.Current.UIThread != Thread.CurrentThread)
+            {
+                throw new UnauthorizedAccessException("Invalid cross-thread access.");
+            }
             LastMessage = messageBoxText;
             return MessageBoxResult.OK;
         }
