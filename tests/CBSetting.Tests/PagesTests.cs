@@ -61,6 +61,14 @@ namespace CBSetting.Tests
             Assert.Contains(TileTitle, new[] { ResourceMultiLang.ON, ResourceMultiLang.OFF });
             LeaveApp(frame);
             Assert.Equal(ResourceMultiLang.ON, TileTitle);
+
+            // A radio configuration that cannot be read is told in a message box on the UI thread.
+            PhoneState.Current.CBConfig = new byte[8];
+            MessageBox.LastMessage = null;
+            frame = StartApp();
+            Assert.NotNull(MessageBox.LastMessage);
+            MessageBox.LastMessage = null;
+            LeaveApp(frame);
         }
 
         [Fact]
@@ -148,6 +156,18 @@ namespace CBSetting.Tests
             Assert.False(add.IsEnabled);
             Find<TextBox>(frame, "tb_channelID").Type("a-5");
             Assert.Equal("75", Find<TextBox>(frame, "tb_channelID").Text);
+            Assert.True(add.IsEnabled);
+
+            // Emptying either field, or an ID too big for a channel, turns Add off again.
+            Find<TextBox>(frame, "tb_channelName").Erase(7);
+            Assert.False(add.IsEnabled);
+            Find<TextBox>(frame, "tb_channelName").Type(" Local ");
+            Find<TextBox>(frame, "tb_channelID").Erase(2);
+            Assert.False(add.IsEnabled);
+            Find<TextBox>(frame, "tb_channelID").Type("3000000000");
+            Assert.False(add.IsEnabled);
+            Find<TextBox>(frame, "tb_channelID").Erase(10);
+            Find<TextBox>(frame, "tb_channelID").Type("75");
             Assert.True(add.IsEnabled);
 
             Bar(frame, ResourceMultiLang.BTN_ADD);

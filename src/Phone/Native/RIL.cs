@@ -18,8 +18,9 @@ namespace Quavilor.Phone.Native
             // without registering the DLL again.
             if (null == m_single)
             {
-                m_single = new RIL();
-                m_single.Initialize();
+                RIL ril = new RIL();
+                ril.Initialize();
+                m_single = ril;
                 Debug.WriteLine("RIL is created :) !!");
             }
             return m_single;

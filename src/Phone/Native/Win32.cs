@@ -97,8 +97,9 @@ namespace Quavilor.Phone.Native
             Debug.WriteLine("Win32 is requested!!");
             if (m_single == null)
             {
-                m_single = new Win32();
-                m_single.Initialize();
+                Win32 win32 = new Win32();
+                win32.Initialize();
+                m_single = win32;
                 Debug.WriteLine("Win32 is created :) !!");
             }
 

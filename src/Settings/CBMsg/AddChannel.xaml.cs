@@ -96,19 +96,23 @@ namespace Quavilor.Settings.CBMsg
                     appBarButtonAdd.IsEnabled = false;
                 }
             }
+            else
+            {
+                appBarButtonAdd.IsEnabled = false;
+            }
             return ret;
         }
 
         /// <summary>
-        /// Returns 1000 for anything uint.Parse rejects. The field holds only digits, so failure
-        /// means empty text or overflow; for example, "4294967296" gives 1000.
+        /// Returns 1000 for anything int.Parse rejects, as a channel's ID is an int. The field holds
+        /// only digits, so failure means empty text or overflow; for example, "2147483648" gives 1000.
         /// </summary>
         public uint ParseChannelID(String s)
         {
             uint ret = 1000;
             try
             {
-                ret = uint.Parse(s);
+                ret = (uint)int.Parse(s);
             }
             catch (Exception e)
             {

@@ -207,10 +207,12 @@ namespace Quavilor.Settings.CBMsg
             // SetCB.
             if (m_bLoaded)
             {
+                prog.IsVisible = true;
                 prog.IsIndeterminate = true;              
                 cbSettingAPIs.SetCB(true);
                 UpdateCBSubMenus(true);
                 prog.IsIndeterminate = false;
+                prog.IsVisible = false;
             }
         }
 
@@ -220,10 +222,12 @@ namespace Quavilor.Settings.CBMsg
             toggleSwitch_CB_ONOFF.Content = ResourceMultiLang.TOGGLE_OFF;
             if (m_bLoaded)
             {
+                prog.IsVisible = true;
                 prog.IsIndeterminate = true;
                 cbSettingAPIs.SetCB(false);
                 UpdateCBSubMenus(false);
                 prog.IsIndeterminate = false;
+                prog.IsVisible = false;
                 
             }
         }

@@ -212,7 +212,7 @@ namespace Quavilor.Settings.CBMsg.Helper
         public void SetConfigAsync()
         {
             if (m_threadSave != null
-                && m_threadSave.ThreadState == System.Threading.ThreadState.Running)
+                && m_threadSave.IsAlive)
             {
                 System.Diagnostics.Debug.WriteLine("SavingThread is Running...join!");
                 System.Console.WriteLine("SavingThread is Running...join!");
@@ -532,7 +532,7 @@ namespace Quavilor.Settings.CBMsg.Helper
                 catch (System.Exception e)
                 {
                     System.Diagnostics.Debug.WriteLine(e.Message);
-                    MessageBox.Show(e.Message);
+                    Deployment.Current.Dispatcher.BeginInvoke(() => MessageBox.Show(e.Message));
                 }
 
 
