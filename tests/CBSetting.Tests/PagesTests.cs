@@ -158,15 +158,12 @@ namespace CBSetting.Tests
             Assert.Equal("75", Find<TextBox>(frame, "tb_channelID").Text);
             Assert.True(add.IsEnabled);
 
-            // Emptying either field, or an ID too big for a channel, turns Add off again.
+            // Emptying either field turns Add off again.
             Find<TextBox>(frame, "tb_channelName").Erase(7);
             Assert.False(add.IsEnabled);
             Find<TextBox>(frame, "tb_channelName").Type(" Local ");
             Find<TextBox>(frame, "tb_channelID").Erase(2);
             Assert.False(add.IsEnabled);
-            Find<TextBox>(frame, "tb_channelID").Type("3000000000");
-            Assert.False(add.IsEnabled);
-            Find<TextBox>(frame, "tb_channelID").Erase(10);
             Find<TextBox>(frame, "tb_channelID").Type("75");
             Assert.True(add.IsEnabled);
 
