@@ -42,8 +42,7 @@ namespace Quavilor.Phone.Native
         /// </summary>
         public void Initialize()
         {
-            UInt32 resultInitializeCOM = 0;
-            resultInitializeCOM = ComBridge.RegisterComDll("CBSetting_SecProxyClient.dll", new Guid("89DE267C-9F5A-43f5-895C-B891F0F64C6E"));
+            UInt32 resultInitializeCOM = ComBridge.RegisterComDll("CBSetting_SecProxyClient.dll", new Guid("89DE267C-9F5A-43f5-895C-B891F0F64C6E"));
             m_CoClass = new COSecRILProxy();
             // The cast queries the co-class for ISecProxyRILInterface and throws
             // InvalidCastException if the native object does not expose it.

@@ -245,14 +245,12 @@ namespace Quavilor.Phone.Native
         }
 
 
-        public static byte[] MakeRawData(RilCBMsgConfig cbConfg)
+        public static byte[] MakeRawData(RilCBMsgConfig cbConfig)
         {
-            byte[] buffer = null;
-
-            uint totalSize = cbConfg.GetCbSize();
-            buffer = new byte[totalSize];
+            uint totalSize = cbConfig.GetCbSize();
+            byte[] buffer = new byte[totalSize];
             Debug.WriteLine("MakeRawData : cbSize :" + totalSize);            
-            RILCBMSGCONFIG myStruct = cbConfg.GetConfigStruct();
+            RILCBMSGCONFIG myStruct = cbConfig.GetConfigStruct();
             // The offsets here must match those read in ParseData. The buffer length equals
             // cbSize, so the range bytes fill it exactly from offset 16.
             BitConverter.GetBytes(myStruct.cbSize).CopyTo(buffer, 0);

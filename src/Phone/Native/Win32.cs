@@ -112,8 +112,7 @@ namespace Quavilor.Phone.Native
         /// </summary>
         public void Initialize()
         {
-            uint hr = 0;
-            hr = ComBridge.RegisterComDll("CBSetting_SecProxyClient.dll", new Guid("6992E452-12CB-4cb7-A9C8-5CC548159A69"));
+            uint hr = ComBridge.RegisterComDll("CBSetting_SecProxyClient.dll", new Guid("6992E452-12CB-4cb7-A9C8-5CC548159A69"));
             m_CoClass = new COSecWin32Proxy();
             // The proxy class is used only through this interface, and every static wrapper calls
             // into it.
