@@ -49,7 +49,7 @@ namespace Quavilor.Settings.CBMsg.Helper
         private uint m_uLanguages = 0;
         private RilCBMsgConfig m_CBConfig = null;
         private Dictionary<uint, CBChannel> m_channelList = null;
-        private Dictionary<uint, SupportLang> m_langlList = null;
+        private Dictionary<uint, SupportLang> m_langList = null;
 
         private bool bModified = false;
         private Thread m_threadSave = null;
@@ -62,7 +62,7 @@ namespace Quavilor.Settings.CBMsg.Helper
 
             m_CBConfig = new RilCBMsgConfig();
             m_channelList = new Dictionary<uint, CBChannel>();
-            m_langlList = new Dictionary<uint, SupportLang>();
+            m_langList = new Dictionary<uint, SupportLang>();
 
             m_threadSave = null;
             m_threadLoad = null;
@@ -94,20 +94,18 @@ namespace Quavilor.Settings.CBMsg.Helper
 
         public static  ArrayOfCBChannelCBChannel GetNewArrayOfCBChannelCBChannel(string t, bool c, int id)
         {
-            ArrayOfCBChannelCBChannel temp = new ArrayOfCBChannelCBChannel
+            return new ArrayOfCBChannelCBChannel
             {
                 Title = t,
                 IsChecked = c.ToString(),
                 ID = id.ToString()
             };
-            return temp;
         }
         public void SaveChannelList()
         {
             IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication();
             // NEED TO CACHE, serializing XML is expensive
             var serializer = new XmlSerializer(typeof(ArrayOfCBChannel));
-            StringBuilder dateList = new StringBuilder();
 
             // Create a new file
             if(m_channelList.Count > 0)
@@ -164,8 +162,7 @@ namespace Quavilor.Settings.CBMsg.Helper
                     textReader = new StreamReader(file);
 
 
-                    object objESN = serializer.Deserialize(textReader);
-                    ArrayOfCBChannel xmlObj = (ArrayOfCBChannel)objESN;
+                    ArrayOfCBChannel xmlObj = (ArrayOfCBChannel)serializer.Deserialize(textReader);
 
                     foreach (ArrayOfCBChannelCBChannel el in xmlObj.Items)
                     {
@@ -283,7 +280,7 @@ namespace Quavilor.Settings.CBMsg.Helper
                     config.dwParams |= RilCBMsgConfig.RIL_PARAM_CBMC_BROADCASTMSGIDS;
                 }
 
-                if(uLanguage > 0 && uLanguage <= 0x1FFFFF)
+                if(uLanguage > 0 && uLanguage <= RilCBMsgConfig.RIL_DCSLANG_ALL)
                 {
                     config.dwBroadcastMsgLangs = uLanguage;
                     config.dwParams |= RilCBMsgConfig.RIL_PARAM_CBMC_BROADCASTMSGLANGS;
@@ -312,10 +309,8 @@ namespace Quavilor.Settings.CBMsg.Helper
             uint regSimValue = 0;
             uint regLockValue = 0;
             uint regRadioReady = 0;
-            string oem = "";
-            string modelName = "";
-            oem = Microsoft.Phone.Info.DeviceStatus.DeviceManufacturer;
-            modelName = Microsoft.Phone.Info.DeviceStatus.DeviceName;
+            string oem = Microsoft.Phone.Info.DeviceStatus.DeviceManufacturer;
+            string modelName = Microsoft.Phone.Info.DeviceStatus.DeviceName;
             System.Diagnostics.Debug.WriteLine("oem" + oem + ", " + modelName);
 
             //check an intended device.
@@ -335,14 +330,14 @@ namespace Quavilor.Settings.CBMsg.Helper
             Win32.RegistryGetDWORD(Win32.HKEY_LOCAL_MACHINE, "System\\State\\Phone", "Status", out regSimValue);
             Win32.RegistryGetDWORD(Win32.HKEY_LOCAL_MACHINE, "System\\State", "Lock", out regLockValue);
             Win32.RegistryGetDWORD(Win32.HKEY_LOCAL_MACHINE, "System\\State\\Phone", "Radio Ready State", out regRadioReady);
-            uint SIM_UNINITIALIZED = (uint)0x00000002;
-            uint SIM_LOCKED = (uint)0x00000004;
-            uint SIM_MISSING = (uint)0x00000008;
-            uint SIM_INSERTED = (uint)0x00000010;
-            uint SIM_BAD = (uint)0x80000000;
+            uint SIM_UNINITIALIZED = 0x00000002;
+            uint SIM_LOCKED = 0x00000004;
+            uint SIM_MISSING = 0x00000008;
+            uint SIM_INSERTED = 0x00000010;
+            uint SIM_BAD = 0x80000000;
 
-            uint SIM_STATUS_REASON_SHUTDOWN = (uint)0x4;
-            uint SIM_STATUS_IN_CALL = (uint)0x8; 
+            uint SIM_STATUS_REASON_SHUTDOWN = 0x4;
+            uint SIM_STATUS_IN_CALL = 0x8; 
 
             
             System.Diagnostics.Debug.WriteLine(String.Format("lock:{0:X} sim:{1:X} ready{2:X}", regLockValue, regSimValue, regRadioReady));
@@ -453,19 +448,19 @@ namespace Quavilor.Settings.CBMsg.Helper
 
         public void GetLang()
         {
-            m_langlList.Clear();
+            m_langList.Clear();
 
             //sequentially build the language list from the current language mask
             foreach(uint lang in LANG_LIST)
             {
                 if(lang == (lang & m_uLanguages))
                 {
-                    m_langlList.Add(lang,
+                    m_langList.Add(lang,
                         new SupportLang(lang, GetMUILangFromLangCode(lang), true));
                 }
                 else
                 {
-                    m_langlList.Add(lang,
+                    m_langList.Add(lang,
                         new SupportLang(lang, GetMUILangFromLangCode(lang), false));
                 }
             }
@@ -478,7 +473,7 @@ namespace Quavilor.Settings.CBMsg.Helper
             int uLangCount = 0;
 
             //set values of languages based on the list stored in the memory
-            foreach(SupportLang lang in m_langlList.Values)
+            foreach(SupportLang lang in m_langList.Values)
             {
                 if (lang.m_On == true)
                 {
@@ -487,10 +482,10 @@ namespace Quavilor.Settings.CBMsg.Helper
                 }
             }
 
-            //since Has 0x1FFFFF means All , can use all via set to max value if count == list count
-            if (uLangCount == m_langlList.Values.Count)
+            //since RIL_DCSLANG_ALL means All , can use all via set to max value if count == list count
+            if (uLangCount == m_langList.Values.Count)
             {
-                m_uLanguages = 0x1FFFFF;
+                m_uLanguages = RilCBMsgConfig.RIL_DCSLANG_ALL;
                 System.Console.WriteLine("Set all lang");
             }
         }
@@ -521,7 +516,7 @@ namespace Quavilor.Settings.CBMsg.Helper
                         }
                         else
                         {
-                            m_channelList.Add(range.dwMin, new CBChannel(((int)range.dwMin), ((uint)range.dwMin).ToString(), true));
+                            m_channelList.Add(range.dwMin, new CBChannel((int)range.dwMin, range.dwMin.ToString(), true));
                         }
                         System.Diagnostics.Debug.WriteLine("Loaded ChannelList: " + range.dwMin + ", " + range.dwMax);
                     }
@@ -549,7 +544,7 @@ namespace Quavilor.Settings.CBMsg.Helper
                    && 1 == regValue_ShowAMBERAlerts
                    && 1 == regValue_CBSetting)
                 {
-                    m_CBConfig.fAccept = (regvalueCBON == 1) ? true : false;
+                    m_CBConfig.fAccept = regvalueCBON == 1;
                 }
 
                bModified = false;
@@ -616,7 +611,7 @@ namespace Quavilor.Settings.CBMsg.Helper
         }
         public Dictionary<uint, SupportLang> GetLangList()
         {
-            return m_langlList;
+            return m_langList;
         }
         public void SetCB(bool bOn)
         {
@@ -640,7 +635,7 @@ namespace Quavilor.Settings.CBMsg.Helper
         {
         }
 
-        public void AppliyTheme()
+        public void ApplyTheme()
         {
         }
 
@@ -675,7 +670,7 @@ namespace Quavilor.Settings.CBMsg.Helper
         }
 
         #endregion
-        #region SeriaizerStruct
+        #region SerializerStruct
         [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
         [System.Diagnostics.DebuggerStepThroughAttribute]
@@ -725,6 +720,6 @@ namespace Quavilor.Settings.CBMsg.Helper
                 set { this.idField = value; }
             }
         }
-        #endregion // SeriaizerStruct
+        #endregion // SerializerStruct
     }
 }
