@@ -43,21 +43,19 @@ namespace Quavilor.Settings.CBMsg
             appBarButtonAdd.Click += new EventHandler(appBarAdd_Click);
             ApplicationBar.Buttons.Add(appBarButtonAdd);
 
-            ApplicationBarIconButton appBarButton2 = new ApplicationBarIconButton(new System.Uri("/Image/" + ((CBSettingAPIs.IsDarkTheme()) ? "" : "l_") + "appbtn_cancel.png", UriKind.Relative));
-            appBarButton2.Text = ResourceMultiLang.BTN_CANCEL;
-            appBarButton2.Click += new EventHandler(appBarCancel_Click);
-            ApplicationBar.Buttons.Add(appBarButton2);
+            ApplicationBarIconButton appBarButtonCancel = new ApplicationBarIconButton(new System.Uri("/Image/" + ((CBSettingAPIs.IsDarkTheme()) ? "" : "l_") + "appbtn_cancel.png", UriKind.Relative));
+            appBarButtonCancel.Text = ResourceMultiLang.BTN_CANCEL;
+            appBarButtonCancel.Click += new EventHandler(appBarCancel_Click);
+            ApplicationBar.Buttons.Add(appBarButtonCancel);
         }
 
         private void appBarAdd_Click(object sender, EventArgs e)
         {
-            uint  channelId = 0;
-            String name="";
-            channelId = ParseChannelID(tb_channelID.Text);
-            name = tb_channelName.Text.Trim();
+            uint channelId = ParseChannelID(tb_channelID.Text);
+            String name = tb_channelName.Text.Trim();
             // Existence is checked again at tap time. A duplicate id is skipped without a message,
             // and the page still goes back.
-            if (!cbSettingAPIs.IsExistChannel((uint)channelId))
+            if (!cbSettingAPIs.IsExistChannel(channelId))
             {
                 // New channels are stored enabled, with the trimmed name.
                 CBChannel channel = new CBChannel((int)channelId, name, true);
@@ -83,11 +81,11 @@ namespace Quavilor.Settings.CBMsg
                 tb_channelID.Text.Length > 0)
             {
                 uint channelId = ParseChannelID(tb_channelID.Text);
-                bool bHas = cbSettingAPIs.IsExistChannel((uint)channelId);
+                bool bHas = cbSettingAPIs.IsExistChannel(channelId);
                 Debug.WriteLine(string.Format("VerifyInputs: id:{0} bHas:{1}", channelId, bHas));
-                // Add is enabled only for a parsed id that is not already listed. 1000 is what
-                // ParseChannelID returns on failure, so that value always counts as invalid.
-                if (channelId != 1000 && bHas == false)
+                // Add is enabled only for a parsed id that is not already listed. INVALID_CHANNELID
+                // is what ParseChannelID returns on failure, so that value always counts as invalid.
+                if (channelId != CBSettingAPIs.INVALID_CHANNELID && bHas == false)
                 {
                     appBarButtonAdd.IsEnabled = true;
                 }
@@ -104,12 +102,12 @@ namespace Quavilor.Settings.CBMsg
         }
 
         /// <summary>
-        /// Returns 1000 for anything int.Parse rejects, as a channel's ID is an int. The field holds
-        /// only digits, so failure means empty text or overflow; for example, "2147483648" gives 1000.
+        /// Returns INVALID_CHANNELID for anything int.Parse rejects, as a channel's ID is an int. The
+        /// field holds only digits, so failure means empty text or overflow, such as "2147483648".
         /// </summary>
         public uint ParseChannelID(String s)
         {
-            uint ret = 1000;
+            uint ret = CBSettingAPIs.INVALID_CHANNELID;
             try
             {
                 ret = (uint)int.Parse(s);
@@ -117,7 +115,7 @@ namespace Quavilor.Settings.CBMsg
             catch (Exception e)
             {
                 Debug.WriteLine(e);
-                ret = 1000;
+                ret = CBSettingAPIs.INVALID_CHANNELID;
             }
             return ret;
         }
@@ -162,7 +160,7 @@ namespace Quavilor.Settings.CBMsg
                     }
                 }
             }
-            while (bChecked ==true);
+            while (bChecked);
             VerifyInputs();
         }
 

@@ -90,7 +90,7 @@ namespace Quavilor.Settings.CBMsg
 
                 // Adding is disabled once the count reaches the maximum. With a maximum of 10, ten
                 // channels disable Add and nine keep it enabled.
-                if (clist.Count >= (Int64)m_MaxChannel)
+                if (clist.Count >= m_MaxChannel)
                 {
                     appBarButtonAdd.IsEnabled = false;
                 }
@@ -142,7 +142,7 @@ namespace Quavilor.Settings.CBMsg
         {
             try
             {
-                this.NavigationService.Navigate(new Uri(String.Format("/AddChannel.xaml"), UriKind.Relative));
+                this.NavigationService.Navigate(new Uri("/AddChannel.xaml", UriKind.Relative));
             }
             catch (Exception ex)
             {
@@ -155,7 +155,7 @@ namespace Quavilor.Settings.CBMsg
         {
             try
             {
-                this.NavigationService.Navigate(new Uri(String.Format("/DelChannel.xaml"), UriKind.Relative));
+                this.NavigationService.Navigate(new Uri("/DelChannel.xaml", UriKind.Relative));
             }
             catch (Exception ex)
             {

@@ -115,7 +115,7 @@ namespace Quavilor.Settings.CBMsg
                     TextBlock tb = fe as TextBlock;
                     if (tb != null)
                         tb.Foreground = new System.Windows.Media.SolidColorBrush(
-                            isDark == true ? System.Windows.Media.Colors.White : System.Windows.Media.Colors.Black);
+                            isDark ? System.Windows.Media.Colors.White : System.Windows.Media.Colors.Black);
                 }
             }
         }
@@ -171,7 +171,7 @@ namespace Quavilor.Settings.CBMsg
                 EnableControl(false);
             }
             // NotUseUnicodeSet is inverted: 0 means Unicode is on.
-            toggleSwitch_UNICODE_ONOFF.IsChecked = (cbSettingAPIs.NotUseUnicodeSet == 0)?true:false;
+            toggleSwitch_UNICODE_ONOFF.IsChecked = cbSettingAPIs.NotUseUnicodeSet == 0;
             base.OnNavigatedTo(e);
         }
         /// <summary>
